@@ -1,0 +1,71 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Configuration;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.ApplicationServices;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace WindowsApplication1.My
+{
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "12.0.0.0")]
+    internal sealed class MySettings : ApplicationSettingsBase
+    {
+        private static bool addedHandler;
+        private static MySettings defaultInstance = (MySettings)SettingsBase.Synchronized(new MySettings());
+        private static object addedHandlerLockObject = RuntimeHelpers.GetObjectValue(new object());
+
+        [DebuggerNonUserCode()]
+        public MySettings()
+        {
+        }
+
+        [DebuggerNonUserCode()]
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        private static void AutoSaveSettings(object sender, EventArgs e)
+        {
+            if (MyProject.Application.SaveMySettingsOnExit)
+            {
+                MySettingsProperty.Settings.Save();
+            }
+        }
+
+        public static MySettings Default
+        {
+            get
+            {
+                if (!addedHandler)
+                {
+                    lock (addedHandlerLockObject)
+                    {
+                        if (!addedHandler)
+                        {
+                            MyProject.Application.Shutdown += AutoSaveSettings;
+                            addedHandler = true;
+                        }
+                    }
+                }
+
+                return defaultInstance;
+            }
+        }
+    }
+
+    [HideModuleName()]
+    [DebuggerNonUserCode()]
+    [StandardModule()]
+    internal sealed class MySettingsProperty
+    {
+        [global::System.ComponentModel.Design.HelpKeywordAttribute("My.Settings")]
+        internal static MySettings Settings
+        {
+            get
+            {
+                return MySettings.Default;
+            }
+        }
+    }
+}
