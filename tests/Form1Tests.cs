@@ -17,7 +17,7 @@ namespace WindowsApplication1.Tests
         /// <summary>
         /// Pumps the message loop, so that the form's own timer ticks, until the condition holds.
         /// </summary>
-        internal static void PumpUntil(Func<bool> done)
+        private static void PumpUntil(Func<bool> done)
         {
             Stopwatch clock = Stopwatch.StartNew();
             while (!done() && clock.Elapsed.TotalSeconds < 30)
