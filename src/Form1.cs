@@ -271,16 +271,15 @@ namespace WindowsApplication1
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler handler = Button1_Click;
                 if (_Button1 != null)
                 {
-                    _Button1.Click -= handler;
+                    _Button1.Click -= Button1_Click;
                 }
 
                 _Button1 = value;
                 if (_Button1 != null)
                 {
-                    _Button1.Click += handler;
+                    _Button1.Click += Button1_Click;
                 }
             }
         }
@@ -345,16 +344,15 @@ namespace WindowsApplication1
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler handler = Timer1_Tick_1;
                 if (_Timer1 != null)
                 {
-                    _Timer1.Tick -= handler;
+                    _Timer1.Tick -= Timer1_Tick_1;
                 }
 
                 _Timer1 = value;
                 if (_Timer1 != null)
                 {
-                    _Timer1.Tick += handler;
+                    _Timer1.Tick += Timer1_Tick_1;
                 }
             }
         }
@@ -371,16 +369,15 @@ namespace WindowsApplication1
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler handler = Button2_Click;
                 if (_Button2 != null)
                 {
-                    _Button2.Click -= handler;
+                    _Button2.Click -= Button2_Click;
                 }
 
                 _Button2 = value;
                 if (_Button2 != null)
                 {
-                    _Button2.Click += handler;
+                    _Button2.Click += Button2_Click;
                 }
             }
         }
@@ -397,16 +394,15 @@ namespace WindowsApplication1
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler handler = Button3_Click;
                 if (_Button3 != null)
                 {
-                    _Button3.Click -= handler;
+                    _Button3.Click -= Button3_Click;
                 }
 
                 _Button3 = value;
                 if (_Button3 != null)
                 {
-                    _Button3.Click += handler;
+                    _Button3.Click += Button3_Click;
                 }
             }
         }
