@@ -59,35 +59,32 @@ namespace WindowsApplication1
             {
                 // Compaction runs only when the list is full. This means dead entries are swept at
                 // most once per growth step, not on every add.
-                if ((__ENCList.Count == __ENCList.Capacity))
+                if (__ENCList.Count == __ENCList.Capacity)
                 {
                     int index = 0;
-                    int num = checked((__ENCList.Count - 1));
                     int index2 = 0;
                     // Live references are shifted down in their original order, so the first index
                     // slots hold only live entries when the loop ends.
-                    while ((index2 <= num))
+                    while (index2 < __ENCList.Count)
                     {
-                        WeakReference weakReference = __ENCList[index2];
-                        bool isAlive = weakReference.IsAlive;
-                        if (isAlive)
+                        if (__ENCList[index2].IsAlive)
                         {
-                            if ((index2 != index))
+                            if (index2 != index)
                             {
                                 __ENCList[index] = __ENCList[index2];
                             }
-                            index = checked((index + 1));
+                            index++;
                         }
-                        index2 = checked((index2 + 1));
+                        index2++;
                     }
                     // Everything from index on is either dead or already copied lower. If none are
                     // alive, index stays 0 and the list is emptied.
-                    __ENCList.RemoveRange(index, checked((__ENCList.Count - index)));
+                    __ENCList.RemoveRange(index, __ENCList.Count - index);
                     // Capacity shrinks to Count, so the next Add grows it again. The list is then
                     // full again only after that many more adds.
                     __ENCList.Capacity = __ENCList.Count;
                 }
-                __ENCList.Add(new WeakReference(RuntimeHelpers.GetObjectValue(value)));
+                __ENCList.Add(new WeakReference(value));
             }
         }
 

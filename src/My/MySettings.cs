@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Configuration;
 using System.Diagnostics;
-using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.ApplicationServices;
 using Microsoft.VisualBasic.CompilerServices;
@@ -16,7 +15,7 @@ namespace WindowsApplication1.My
     {
         private static bool addedHandler;
         private static MySettings defaultInstance = (MySettings)SettingsBase.Synchronized(new MySettings());
-        private static object addedHandlerLockObject = RuntimeHelpers.GetObjectValue(new object());
+        private static object addedHandlerLockObject = new object();
 
         [DebuggerNonUserCode()]
         public MySettings()
