@@ -504,7 +504,6 @@ namespace WindowsApplication1
                 temp.X = this.Location.X + (e.X - MouseDownX);
                 temp.Y = this.Location.Y + (e.Y - MouseDownY);
                 this.Location = temp;
-                temp = new Point();
             }
         }
 

@@ -37,8 +37,7 @@ namespace WindowsApplication1.My.Resources
                 {
                     // The base name must match the embedded resource name in this assembly, or
                     // lookups fail at run time.
-                    var temp = new ResourceManager("WindowsApplication1.Resources", typeof(Resources).Assembly);
-                    resourceMan = temp;
+                    resourceMan = new ResourceManager("WindowsApplication1.Resources", typeof(Resources).Assembly);
                 }
 
                 return resourceMan;
