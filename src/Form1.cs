@@ -343,13 +343,13 @@ namespace WindowsApplication1
             {
                 if (_Timer1 != null)
                 {
-                    _Timer1.Tick -= Timer1_Tick_1;
+                    _Timer1.Tick -= Timer1_Tick;
                 }
 
                 _Timer1 = value;
                 if (_Timer1 != null)
                 {
-                    _Timer1.Tick += Timer1_Tick_1;
+                    _Timer1.Tick += Timer1_Tick;
                 }
             }
         }
@@ -423,7 +423,7 @@ namespace WindowsApplication1
         /// the default Maximum of 100, the values go 0, 2 … 38, then 41 (+2 to 40, then +1), 42 …
         /// 69, then 72, then 75, 78 … 87, then 93 and 99, then 100.
         /// </summary>
-        private void Timer1_Tick_1(object sender, EventArgs e)
+        private void Timer1_Tick(object sender, EventArgs e)
         {
             if (ProgressBar1.Value < 40)
                 ProgressBar1.Increment(2);
